@@ -30,7 +30,7 @@ using UnityEngine;
 		Touchscript = GameObject.Find("Touchscript");
 
         origin = ObjectToDrag.transform;
-		globalVars = GameObject.Find ("GLOBAL_VARS").GetComponent<GlobalVars> ();
+		globalVars = GameObject.Find ("Global Scripts").GetComponent<GlobalVars> ();
 
     }
 
