@@ -129,8 +129,9 @@ public class Scene
         MakeButton("Button_Previous", modelMenu, -200, 0, "<", menu.switchToLastModel);
         MakeButton("Button_Select", modelMenu, 0, 0, "Select", menu.selectCurrentModel).AddComponent<MenuModelMouseOver>().changeModelMenu = menu;
         MakeButton("Button_Next", modelMenu, 200, 0, ">", menu.switchToNextModel);
-        var overview = canvas.AddComponent<ModelOverviewButton>();
-        overview.Button = MakeButton("Button_Modelluebersicht", canvas, -800, 480, "Model overview", menu.OpenModelMenu);
+        var overview = MakeButton("Button_Modelluebersicht", canvas, -800, 480, "Model overview", menu.OpenModelMenu)
+            .AddComponent<ModelOverviewButton>();
+        overview.Button = overview.gameObject;
         overview.globalVars = globalVars;
         overview.c305Expl = this["c305_Explosion"];
         overview.x405Expl = this["x405_Explosion"];

@@ -113,13 +113,14 @@ namespace TouchScript.Gestures
     }
 
     /// <summary>Flicked on release when the pointer moved at least MinDistance within the last
-    /// FlickTime seconds.</summary>
+    /// FlickTime seconds; not when a second pointer joined it.</summary>
     public class FlickGesture : Gesture
     {
-        public enum GestureDirection { Any, Horizontal, Vertical }
+        public enum GestureDirection { Horizontal, Vertical }
 
         const float FlickTime = 0.1f, MinDistance = 50;
         readonly List<(float time, Vector2 position)> track = new List<(float, Vector2)>();
+        bool several;
         public Vector2 ScreenFlickVector { get; private set; }
         public GestureDirection Direction { get; private set; }
         public event EventHandler<EventArgs> Flicked;
@@ -127,6 +128,7 @@ namespace TouchScript.Gestures
         public override void OnPointerDown(PointerEventData eventData)
         {
             base.OnPointerDown(eventData);
+            several = pointers.Count > 1;
             track.Clear();
             track.Add((Time.time, eventData.position));
         }
@@ -140,7 +142,7 @@ namespace TouchScript.Gestures
         public override void OnPointerUp(PointerEventData eventData)
         {
             base.OnPointerUp(eventData);
-            if (pointers.Count != 0 || track.Count == 0) return;
+            if (pointers.Count != 0 || several) return;
             Vector2 from = track[0].position;
             foreach (var point in track)
                 if (point.time <= Time.time - FlickTime + 1e-4f) from = point.position;

@@ -310,15 +310,14 @@ namespace UnityEngine
             var renderers = new List<Renderer>();
             foreach (GameObject go in objects)
             {
-                if (!go.activeInHierarchy) continue;
                 Camera cam = go.GetComponent<Camera>();
-                if (cam != null && cam.enabled) cameras.Add(cam);
+                if (cam != null && cam.isActiveAndEnabled) cameras.Add(cam);
                 Renderer r = go.GetComponent<Renderer>();
                 if (r != null) renderers.Add(r);
             }
             foreach (Renderer r in renderers)
             {
-                r.isVisible = cameras.Exists(c => GeometryUtility.TestPlanesAABB(GeometryUtility.CalculateFrustumPlanes(c), r.bounds));
+                r.isVisible = r.gameObject.activeInHierarchy && cameras.Exists(c => GeometryUtility.TestPlanesAABB(GeometryUtility.CalculateFrustumPlanes(c), r.bounds));
                 if (r.isVisible) Broadcast(r.gameObject, "OnWillRenderObject");
             }
         }

@@ -34,7 +34,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public Vector3 normalized { get { float m = magnitude; return m > 1e-6f ? this / m : zero; } }
@@ -87,8 +86,8 @@ namespace UnityEngine
                 float r12 = 2 * (y * z - x * w), r10 = 2 * (x * y + z * w), r11 = 1 - 2 * (x * x + z * z);
                 float r02 = 2 * (x * z + y * w), r22 = 1 - 2 * (x * x + y * y);
                 float r00 = 1 - 2 * (y * y + z * z), r20 = 2 * (x * z - y * w);
-                double ex = Math.Asin(Math.Clamp(-r12, -1f, 1f)), ey, ez;
-                if (Math.Abs(r12) < 0.99999f) { ey = Math.Atan2(r02, r22); ez = Math.Atan2(r10, r11); }
+                double cosX = Math.Sqrt(r10 * r10 + r11 * r11), ex = Math.Atan2(-r12, cosX), ey, ez;
+                if (cosX > 1e-6) { ey = Math.Atan2(r02, r22); ez = Math.Atan2(r10, r11); }
                 else { ey = Math.Atan2(-r20, r00); ez = 0; }
                 return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
             }
@@ -157,7 +156,6 @@ namespace UnityEngine
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color white => new Color(1, 1, 1, 1);
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public struct Color32
