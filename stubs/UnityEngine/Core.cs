@@ -306,18 +306,18 @@ namespace UnityEngine
 
         static void Render()
         {
-            var cameras = new List<Camera>();
+            var frustums = new List<Plane[]>();
             var renderers = new List<Renderer>();
             foreach (GameObject go in objects)
             {
                 Camera cam = go.GetComponent<Camera>();
-                if (cam != null && cam.isActiveAndEnabled) cameras.Add(cam);
+                if (cam != null && cam.isActiveAndEnabled) frustums.Add(GeometryUtility.CalculateFrustumPlanes(cam));
                 Renderer r = go.GetComponent<Renderer>();
                 if (r != null) renderers.Add(r);
             }
             foreach (Renderer r in renderers)
             {
-                r.isVisible = r.gameObject.activeInHierarchy && cameras.Exists(c => GeometryUtility.TestPlanesAABB(GeometryUtility.CalculateFrustumPlanes(c), r.bounds));
+                r.isVisible = r.gameObject.activeInHierarchy && frustums.Exists(planes => GeometryUtility.TestPlanesAABB(planes, r.bounds));
                 if (r.isVisible) Broadcast(r.gameObject, "OnWillRenderObject");
             }
         }
