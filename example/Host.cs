@@ -165,14 +165,14 @@ public class Host
         Pointer.Up(0, Center + distance);
     }
 
-    /// <summary>The screen: the live objects under go with their pose, texts, textures and texture
-    /// offsets.</summary>
+    /// <summary>The screen: the live objects under go with their pose, texts and their colours,
+    /// textures and texture offsets.</summary>
     static void Show(GameObject go, string indent)
     {
         if (!go.activeInHierarchy) return;
         Transform t = go.transform;
         var line = new StringBuilder(indent + go.name + " pos " + t.position + " rot " + t.eulerAngles + " scale " + t.localScale);
-        if (go.GetComponent<Text>() is Text text) line.Append(" text \"" + text.text + "\"");
+        if (go.GetComponent<Text>() is Text text) line.Append(" text \"" + text.text + "\" color " + text.color);
         if (go.GetComponent<TextMesh>() is TextMesh mesh) line.Append(" text \"" + mesh.text + "\"");
         if (go.GetComponent<RawImage>() is RawImage image)
             line.Append(" texture " + (image.texture ? image.texture.name : "none") +

@@ -41,6 +41,8 @@ public class Scene
         Part("Underside", rotationGroup, new Vector3(0, -12, 0), 0.5f, typeof(LookProtectionDownside));
         Model("c305", rotationGroup, 7, "Wire_Feed");
         Model("x405", rotationGroup, 9, "Drive");
+        // The Standanlage's exploded view reuses the x405 parts, so they are live for both models.
+        this["x405_Explosion"].transform.SetParent(rotationGroup.transform);
         Model("Standanlage", rotationGroup, 11, "Pedals");
         foreach (string model in new[] { "c305", "x405", "Standanlage" })
             for (int i = 1; i <= 3; i++) Part(model + "_Light" + i, this[model + "_Main"], new Vector3(i * 0.2f, 0.6f, -0.5f), 0.1f).SetActive(false);
@@ -136,6 +138,7 @@ public class Scene
         overview.c305Expl = this["c305_Explosion"];
         overview.x405Expl = this["x405_Explosion"];
         MakeButton("Button_ExitHotspot", canvas, -800, 420, "Back", globalVars.resetTextsAndHotspots, globalVars.frameView, overview.SetButtonActive);
+        MakeButton("Button_Language", canvas, -800, 360, "Language", () => this["GUI_Sprachauswahl"].SetActive(true));
 
         GameObject actions = Ui("GUI_Actions", canvas, 800, 0, 300, 1000);
         float y = 460;

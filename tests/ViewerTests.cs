@@ -133,8 +133,7 @@ public class ViewerTests : IDisposable
         Run("drag TouchSurface 100 0", "tap TouchSurface", "wait 2.1");
         Near(new Vector3(0, 340, 0), group.eulerAngles, 0.1f);
 
-        this["GUI_Sprachauswahl"].SetActive(true);
-        Run("click german.xml");
+        Run("click Button_Language", "click german.xml");
         Assert.Equal("c305 Bedienfeld", Text("InfoTitle"));
 
         Run("tap c305_Hotspot_Wire_Feed", "wait 2.1");
@@ -217,20 +216,22 @@ public class ViewerTests : IDisposable
         Near(Vector3.zero, group.position);
     }
 
-    [Fact]
-    public void ExplosionShowsThePartsAndBackAssemblesTheModel()
+    [Theory]
+    [InlineData("c305", "c305")]
+    [InlineData("Standanlage", "x405")] // the Standanlage reuses the x405 parts
+    public void ExplosionShowsThePartsAndBackAssemblesTheModel(string model, string parts)
     {
-        Open("c305");
+        Open(model);
         Run("click Button_Explosion");
         Assert.False(this["Button_Explosion"].activeSelf || this["Button_Modelluebersicht"].activeSelf);
         Run("wait 2.5");
-        Assert.False(this["c305_Main"].activeSelf || this["c305_Hotspots"].activeSelf);
-        Assert.True(this["c305_Explosion"].activeSelf && this["Button_ExplosionBack"].activeSelf);
-        Near(Vector3.one, this["c305_Part3"].transform.localScale);
+        Assert.False(this[model + "_Main"].activeSelf || this[model + "_Hotspots"].activeSelf);
+        Assert.True(this[parts + "_Part3"].activeInHierarchy && this["Button_ExplosionBack"].activeSelf);
+        Near(Vector3.one, this[parts + "_Part3"].transform.localScale);
         Run("click Button_ExplosionBack", "wait 3.5");
-        Assert.True(this["c305_Main"].activeSelf && this["c305_Hotspots"].activeSelf && this["Button_Explosion"].activeSelf);
-        Assert.False(this["c305_Explosion"].activeSelf || this["Button_ExplosionBack"].activeSelf);
-        Near(Vector3.one, this["c305_Main"].transform.localScale);
+        Assert.True(this[model + "_Main"].activeSelf && this[model + "_Hotspots"].activeSelf && this["Button_Explosion"].activeSelf);
+        Assert.False(this[parts + "_Explosion"].activeSelf || this["Button_ExplosionBack"].activeSelf);
+        Near(Vector3.one, this[model + "_Main"].transform.localScale);
     }
 
     [Fact]
@@ -368,8 +369,7 @@ public class ViewerTests : IDisposable
     {
         Assert.Contains("Auswahl button onpointerenter", Run("click english.xml", "hover Button_Select"));
         Open("c305");
-        Run("hover Button_Explosion");
-        Assert.Equal((Color)new Color32(8, 65, 57, 255), this["Button_Explosion_Text"].GetComponent<Text>().color);
+        Assert.Contains("text \"Exploded view\" color RGBA(0.031, 0.255, 0.224, 1.000)", Run("hover Button_Explosion", "show Button_Explosion"));
         Run("hover c305_ControlPanel");
         Assert.Equal(Color.white, this["Button_Explosion_Text"].GetComponent<Text>().color);
         Assert.True(this["c305_ControlPanel_Tooltip"].activeSelf);
@@ -384,6 +384,18 @@ public class ViewerTests : IDisposable
         Near(new Vector3(960 + 660, 590, 0), this["INFOBOX"].transform.position);
         Assert.False(this["ScreenBlocker"].activeSelf);
         Assert.True(this["TouchSurface"].GetComponent<DragRotateObject>().rotationAllowed);
+    }
+
+    [Fact]
+    public void TheSceneHelpersHideTheActionsInTheCarouselFaceTheCameraSlideTheDisplayAndSeeTheUnderside()
+    {
+        Run("click english.xml");
+        Assert.False(this["GUI_Actions"].activeSelf);
+        Assert.DoesNotContain("Visible", Run("click Button_Select", "wait 2"));
+        Assert.True(this["GUI_Actions"].activeSelf);
+        Assert.Equal(new Vector2(0.5f, 0.25f), this["c305_Display"].GetComponent<Renderer>().material.mainTextureOffset);
+        Assert.Contains("Visible", Run("drag TouchSurface 50 -300", "wait 0.1"));
+        Near(new Vector3(0, 180, 0), this["c305_Hotspot_Wire_Feed"].transform.eulerAngles, 0.1f);
     }
 
     [Fact]
