@@ -33,6 +33,8 @@ public class EBoxAnimationControl : MonoBehaviour {
 	
 	public void StopEBoxAnimation()
 	{
+		iTween.Stop(EBoxDeckel);
+		iTween.Stop(Boards);
 		EBoxDeckel.transform.localPosition = new Vector3(EBoxDeckelStartPos.x, EBoxDeckelStartPos.y , EBoxDeckelStartPos.z);
 		Boards.transform.localPosition = new Vector3(BoardsStartPos.x, BoardsStartPos.y , BoardsStartPos.z);
 	}

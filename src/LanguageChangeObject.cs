@@ -20,9 +20,10 @@ public class LanguageChangeObject : MonoBehaviour {
 		if (GetComponent<RawImage> ()) {
 
 			RawImage image = GetComponent<RawImage> ();
-			// The WWW is read right away without waiting, so the texture comes from whatever has
-			// finished loading by then.
-			WWW www = new WWW (Application.dataPath + "/resources/" + currentLanguageData.languageItemArray [LanguageXmlId].imagePath);
+			// A local file loads in the background, so this waits for it to finish before the
+			// texture is read.
+			WWW www = new WWW ("file://" + Application.dataPath + "/resources/" + currentLanguageData.languageItemArray [LanguageXmlId].imagePath);
+			while (!www.isDone) { }
 			image.texture = www.texture;
 
 		} 

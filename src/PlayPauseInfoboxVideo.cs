@@ -18,7 +18,7 @@ public class PlayPauseInfoboxVideo : MonoBehaviour {
 			MovieTexture movTexture = GetComponent<RawImage>().mainTexture as MovieTexture;
 			
 			if (movTexture.isPlaying) {
-				movTexture.Stop();
+				movTexture.Pause();
 			}
 			else
 			{

@@ -73,6 +73,7 @@ public class WeldControllerS : MonoBehaviour {
         Debug.Log("STOP WELD ANI C");
         animate = false;
         StopCoroutine("WeldAnimation");
+        StopCoroutine("ShortWeldAnimation");
         iTween.Stop(MainDrive);
         // The tween is stopped on the line above, so iTween cannot overwrite this restored pose on
         // the next frame.

@@ -31,14 +31,16 @@ public static class XMLLoader {
         // Create an instance of the XmlSerializer specifying type.
         XmlSerializer serializer = new XmlSerializer(typeof(Root));
         // A file to read from.
-        TextReader reader = new StreamReader(path);
-        // DTDs are ignored and the resolver is null, so no external entity or schema is ever
-        // fetched while reading.
-        XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null });
-        System.Object obj = serializer.Deserialize(xmlReader);
-        Root wholeXML = (Root)obj;
-        reader.Close();
-        return wholeXML;
+        using (TextReader reader = new StreamReader(path))
+        {
+            // DTDs are ignored and the resolver is null, so no external entity or schema is ever
+            // fetched while reading.
+            XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null });
+            System.Object obj = serializer.Deserialize(xmlReader);
+            Root wholeXML = (Root)obj;
+            reader.Close();
+            return wholeXML;
+        }
     }
 
     public static Root readTextAssetXML(TextAsset xml)

@@ -3,6 +3,7 @@
 // transform. Not the engine; only what the scripts, the host and the other stand-ins use.
 using System;
 using System.IO;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -133,7 +134,7 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Pause() => isPlaying = false;
     }
 
     public class TextAsset : Object
@@ -147,12 +148,21 @@ namespace UnityEngine
         public string text;
     }
 
-    /// <summary>Reads local files only: the texture is the file at the path, named after it, or
-    /// none where there is no such file.</summary>
+    /// <summary>Serves file URLs only, looking for the file on a worker thread as a download would.
+    /// Until that is done, or where there is no such file, the texture is a blank one; else it is
+    /// the file, named after it.</summary>
     public class WWW
     {
-        readonly string url;
-        public WWW(string url) { this.url = url; }
-        public Texture2D texture => File.Exists(url) ? new Texture2D { name = Path.GetFileName(url) } : null;
+        readonly string path;
+        readonly Task<bool> download;
+
+        public WWW(string url)
+        {
+            path = url.StartsWith("file://") ? new Uri(url).LocalPath : null;
+            download = Task.Run(() => path != null && File.Exists(path));
+        }
+
+        public bool isDone => download.IsCompleted;
+        public Texture2D texture => isDone && download.Result ? new Texture2D { name = Path.GetFileName(path) } : new Texture2D();
     }
 }
