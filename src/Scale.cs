@@ -13,17 +13,16 @@ public class Scale : MonoBehaviour {
 	/// </summary>
 	void ZoomAround( Transform pivotGO, float RS)
 	{
-		Vector3 a = targetGO.transform.position;
-		Vector3 b = pivotGO.transform.position;
+		Vector3 targetPosition = targetGO.transform.position;
+		Vector3 pivotPosition = pivotGO.transform.position;
 
-		Vector3 c = targetGO.transform.localScale;
-		Vector3 d = targetGO.transform.localScale* RS;
+		Vector3 newScale = targetGO.transform.localScale* RS;
 
-		Vector3 e = a-b;
-		Vector3 f = (e*RS)+b;
+		Vector3 offsetFromPivot = targetPosition-pivotPosition;
+		Vector3 newPosition = (offsetFromPivot*RS)+pivotPosition;
 
-		targetGO.transform.localScale = d;
-		targetGO.transform.position = f;
+		targetGO.transform.localScale = newScale;
+		targetGO.transform.position = newPosition;
 	}
 
 }

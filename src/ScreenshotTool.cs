@@ -43,11 +43,11 @@ public class ScreenshotTool : MonoBehaviour {
 
 
 
-	private void toggleVisibility(bool B)
+	private void toggleVisibility(bool visible)
 	{
 		foreach (GameObject hideableObject in objectsToHideForScreenshot)
 		{
-			hideableObject.SetActive (B);
+			hideableObject.SetActive (visible);
 		}
 	}
 
