@@ -43,7 +43,7 @@ public class ChangeModelMenu : MonoBehaviour {
 
 	private void OnFlickGesture(object sender, EventArgs e)
 	{
-		var gesture = (sender as FlickGesture);
+		var gesture = sender as FlickGesture;
 
 		if(!StartScreenLanguage_Canvas.activeSelf && GUI_changeModel_Menue.activeSelf)
 		{

@@ -84,7 +84,7 @@ public class LanguageManager : MonoBehaviour {
 				{
 					GameObject button = Instantiate (buttonPrefab);
 					
-                    button.GetComponentInChildren<Text>().text = xmlsArray[f].Name.ToString().Replace(".xml", string.Empty);
+                    button.GetComponentInChildren<Text>().text = xmlsArray[f].Name.Replace(".xml", string.Empty);
 					RectTransform tr = button.GetComponent<RectTransform>();
 
 

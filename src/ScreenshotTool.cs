@@ -17,7 +17,7 @@ public class ScreenshotTool : MonoBehaviour {
 	public void TakeScreenshot()
 	{
 		// CreateDirectory is harmless if the folder already exists.
-		DirectoryInfo dir = Directory.CreateDirectory(ScreenshotPath);
+		Directory.CreateDirectory(ScreenshotPath);
 
 
 

@@ -25,7 +25,7 @@ public class WasserWaechterController : MonoBehaviour {
 
 	public void sliderValueChanged()
 	{
-		setLightsActive (((int)slider.value));
+		setLightsActive ((int)slider.value);
 	}
 
 	/// <summary>

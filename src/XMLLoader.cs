@@ -36,8 +36,7 @@ public static class XMLLoader {
             // DTDs are ignored and the resolver is null, so no external entity or schema is ever
             // fetched while reading.
             XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null });
-            System.Object obj = serializer.Deserialize(xmlReader);
-            Root wholeXML = (Root)obj;
+            Root wholeXML = (Root)serializer.Deserialize(xmlReader);
             reader.Close();
             return wholeXML;
         }
@@ -49,8 +48,7 @@ public static class XMLLoader {
         XmlSerializer serializer = new XmlSerializer(typeof(Root));
         StringReader reader = new StringReader(xml.text);
         XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null });
-        System.Object obj = serializer.Deserialize(xmlReader);
-        Root wholeXML = (Root)obj;
+        Root wholeXML = (Root)serializer.Deserialize(xmlReader);
 
         return wholeXML;
     }

@@ -23,7 +23,6 @@ public class ZoomObject : MonoBehaviour {
 
 	void Start () {
         targetScale = objectToScale.gameObject.transform.localScale;
-        GameObject goRoot = this.transform.root.gameObject;
     }
 
     void CreateRayCast()
@@ -125,7 +124,6 @@ public class ZoomObject : MonoBehaviour {
     {
         var groupPosition = objectToScale.transform.position;
         var pivotPosition = pivotGO.transform.position;
-        Vector3 groupOriginalScale = objectToScale.transform.localScale;
         var groupScale = objectToScale.transform.localScale * RS;
         var groupOriginalPos = groupPosition - pivotPosition;
         var groupNewPos = groupOriginalPos * RS + pivotPosition;
