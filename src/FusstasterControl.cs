@@ -19,7 +19,7 @@ public class FusstasterControl : MonoBehaviour {
 	private bool weldAnimationPlaying = false;
 
 	/// <summary>
-	/// Unused in the shown code.
+	/// Not used.
 	/// </summary>
 	private float openAmount = -1;	
 	
